@@ -56,11 +56,8 @@ namespace UnityEngine {
 		}
 		public void SendMessage (string methodName)
 		{
-			foreach (Component c in components.ToArray ()) {
-				MethodInfo method = c.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (method != null)
-					method.Invoke (c, null);
-			}
+			foreach (Component c in components.ToArray ())
+				c.Call (methodName);
 		}
 	}
 
@@ -74,12 +71,18 @@ namespace UnityEngine {
 		{
 			return gameObject.GetComponent<T> ();
 		}
+		internal void Call (string methodName)
+		{
+			MethodInfo method = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (method != null)
+				method.Invoke (this, null);
+		}
 	}
 
 	public class MonoBehaviour : Component {
 		public void Invoke (string methodName, float time)
 		{
-			Engine.pending.Add (new KeyValuePair<float, Action> (Time.time + time, () => gameObject.SendMessage (methodName)));
+			Engine.pending.Add (new KeyValuePair<float, Action> (Time.time + time, () => Call (methodName)));
 		}
 	}
 
