@@ -57,8 +57,7 @@ public class Example {
 				Play (60);
 				Transform t = horse.transform;
 				Console.WriteLine ("{0} at speed {1}, position ({2:0.00}, {3:0.00}, {4:0.00}), heading {5:0}", horse.animation.playing, horse.currentSpeed, t.position.x, t.position.y, t.position.z, t.heading);
-			} else
-				Console.WriteLine ("usage: banner | splash | V H [run] [jump]");
+			}
 		}
 	}
 }

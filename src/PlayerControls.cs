@@ -145,7 +145,8 @@ public class PlayerControls : MonoBehaviour {
 		}else
 		{
 			animationClipName="Jump";
-			Invoke ("jumpFinish", animation.GetClip("Jump").length	-0.55f);
+			if(!IsInvoking ("jumpFinish"))
+				Invoke ("jumpFinish", animation.GetClip("Jump").length	-0.55f);
 			
 		}
 		// This runs after the branches above, jumps included, so any backward tilt uses backSpeed

@@ -56,7 +56,7 @@ namespace UnityEngine {
 		}
 		public void SendMessage (string methodName)
 		{
-			foreach (Component c in components.ToArray ())
+			foreach (Component c in components)
 				c.Call (methodName);
 		}
 	}
@@ -82,7 +82,11 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		public void Invoke (string methodName, float time)
 		{
-			Engine.pending.Add (new KeyValuePair<float, Action> (Time.time + time, () => Call (methodName)));
+			Engine.pending.Add (Tuple.Create (Time.time + time, this, methodName));
+		}
+		public bool IsInvoking (string methodName)
+		{
+			return Engine.pending.Exists (p => p.Item2 == this && p.Item3 == methodName);
 		}
 	}
 
@@ -159,7 +163,7 @@ namespace UnityEngine {
 	// The engine's own loop, which no script calls; not a Unity API.
 	public static class Engine {
 		internal static List<GameObject> objects = new List<GameObject> ();
-		internal static List<KeyValuePair<float, Action>> pending = new List<KeyValuePair<float, Action>> ();
+		internal static List<Tuple<float, MonoBehaviour, string>> pending = new List<Tuple<float, MonoBehaviour, string>> ();
 
 		public static void NewScene ()
 		{
@@ -176,10 +180,10 @@ namespace UnityEngine {
 		{
 			Time.time += Time.deltaTime;
 			Send ("Update");
-			foreach (KeyValuePair<float, Action> p in pending.ToArray ())
-				if (p.Key <= Time.time) {
+			foreach (Tuple<float, MonoBehaviour, string> p in pending.ToArray ())
+				if (p.Item1 <= Time.time) {
 					pending.Remove (p);
-					p.Value ();
+					p.Item2.Call (p.Item3);
 				}
 		}
 		static void Send (string methodName)

@@ -75,6 +75,12 @@ public class GameTests {
 		Assert.False (horse.isJump);
 		Example.Play (80);
 		Assert.Equal (0, horse.transform.position.y);
+		horse.jumpSpeed = 4;
+		horse.isJump = true;
+		Example.Play (60);
+		horse.isJump = true;
+		Example.Play (5);
+		Assert.True (horse.isJump);
 	}
 
 	[Fact]
