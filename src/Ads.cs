@@ -2,33 +2,33 @@ using UnityEngine;
 
 public class Ads : MonoBehaviour {
 	public bool DebugControl;
-	private string m_InGameLog = "[Ads] ";
+	private string m_LogPrefix = "[Ads] ";
 
 	public Ads ()
 	{
 	}
 
 	void Awake() {
-		P ("Splash reklam yükleniyor.");
+		Log ("Splash reklam yükleniyor.");
 		StartApp.StartAppWrapper.loadAd ();
 	}
 	public void ShowBannerAd ()
 	{
-		this.P ("Banner reklam gösteriliyor.");
+		this.Log ("Banner reklam gösteriliyor.");
 		StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC,StartApp.StartAppWrapper.BannerPosition.TOP); 
 	}
 	public void ShowSplashAd ()
 	{
-		this.P ("Splash reklam gösteriliyor.");
+		this.Log ("Splash reklam gösteriliyor.");
 		StartApp.StartAppWrapper.showAd ();
 		// Preloads the next full-screen ad so a later ShowSplashAd has one ready.
 		StartApp.StartAppWrapper.loadAd (); 
 	}
-	private void P (string aText)
+	private void Log (string aText)
 	{
 		// Logs only when DebugControl is set.
 		if (this.DebugControl) {
-			Debug.Log (this.m_InGameLog + aText);
+			Debug.Log (this.m_LogPrefix + aText);
 		}
 	}
 }
