@@ -4,10 +4,6 @@ public class Ads : MonoBehaviour {
 	public bool DebugControl;
 	private string m_LogPrefix = "[Ads] ";
 
-	public Ads ()
-	{
-	}
-
 	void Awake() {
 		Log ("Splash reklam yükleniyor.");
 		StartApp.StartAppWrapper.loadAd ();

@@ -65,7 +65,6 @@ public class PlayerControls : MonoBehaviour {
 					if(MovementJoystick.GetAxis("Horizontal")>0.25f)
 					{
 						animationClipName=trot[2];
-						;
 					}
 					else if(MovementJoystick.GetAxis("Horizontal")<-0.25f)
 					{
@@ -87,7 +86,6 @@ public class PlayerControls : MonoBehaviour {
 				if(MovementJoystick.GetAxis("Horizontal")>0.25f)
 				{
 					animationClipName=trot[2];
-					;
 				}
 				else if(MovementJoystick.GetAxis("Horizontal")<-0.25f)
 				{
@@ -103,7 +101,6 @@ public class PlayerControls : MonoBehaviour {
 					if(MovementJoystick.GetAxis("Horizontal")>0.25f)
 					{
 						animationClipName=gallop[2];
-						;
 					}
 					else if(MovementJoystick.GetAxis("Horizontal")<-0.25f)
 					{
@@ -172,9 +169,6 @@ public class PlayerControls : MonoBehaviour {
 				vSpeed = jumpSpeed;
 				isJump=true;
 			}
-		}
-		else {
-			
 		}
 		
 		
